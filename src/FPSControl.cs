@@ -584,7 +584,7 @@ public class FPSControl : MonoBehaviour
         {
             if (GameStatus.GameStartTimer > 0)
             {
-                GameStatus.GameStartTimer -= Time.fixedDeltaTime;
+                GameStatus.GameStartTimer -= Time.fixedDeltaTime / GameStatus.NumPlayers;
                 if (GameStatus.GameStartTimer < 0)
                 {
                     GameStatus.GameStartTimer = 0;
@@ -595,7 +595,8 @@ public class FPSControl : MonoBehaviour
             }
             else
             {
-                GameStatus.GameStarted = true;
+                //the game starts a step after this player comes alive, so every player sees the countdown end
+                GameStatus.GameStarted = alive;
                 alive = true;
             }
         }
