@@ -189,6 +189,12 @@ public class FPSControl : MonoBehaviour
             }
         }
 
+        //camera effects chosen in the options menu
+        mainCam.GetComponent<Bloom>().enabled = GameStatus.GameOptions.bloom;
+        mainCam.GetComponent<Antialiasing>().enabled = GameStatus.GameOptions.AA;
+        mainCam.GetComponent<UnityStandardAssets.CinematicEffects.AmbientOcclusion>().enabled = GameStatus.GameOptions.SSAO;
+        mainCam.GetComponent<DepthOfField>().enabled = GameStatus.GameOptions.DoF;
+
         //place the sensitivity cursor for the current sensitivity
         Vector3 temp = sensitivityCursor.transform.localPosition;
         temp.x = sensitivity * 0.1f - 0.55f;
@@ -738,6 +744,7 @@ public class FPSControl : MonoBehaviour
                 string tempString = playerColor.ToString() + " Player Eliminated!";
                 tempBullet.owner.GetComponent<FPSControl>().elimMessage.GetComponent<messageBoard>().displayMessage(tempString, 2f);
                 HeadsUpDisplay.S.UpdatePlayerStatus();
+                HeadsUpDisplay.S.Skull(playerNumber);
                 if (!GameStatus.LastMan)
                 {
                     StartCoroutine("Respawn");

@@ -1,9 +1,10 @@
 /*
- * Ends the tutorial once every player in the game has finished: it watches each player's TextMesh
+ * Ends the tutorial once every player in the game has finished: it watches each player's UI Text
  * label for the exact text Complete! and then loads testScene 1.
  */
 using UnityEngine;
 using System.Collections;
+using UnityEngine.UI;
 
 public class TutorialEnd : MonoBehaviour
 {
@@ -39,19 +40,19 @@ public class TutorialEnd : MonoBehaviour
     {
         // All four labels are read every frame, so all four must be assigned even when fewer
         // players are in the game.
-        if (p1text.GetComponent<TextMesh>().text == "Complete!")
+        if (p1text.GetComponent<Text>().text == "Complete!")
         {
             p1done = true;
         }
-        if (p2text.GetComponent<TextMesh>().text == "Complete!")
+        if (p2text.GetComponent<Text>().text == "Complete!")
         {
             p2done = true;
         }
-        if (p3text.GetComponent<TextMesh>().text == "Complete!")
+        if (p3text.GetComponent<Text>().text == "Complete!")
         {
             p3done = true;
         }
-        if (p4text.GetComponent<TextMesh>().text == "Complete!")
+        if (p4text.GetComponent<Text>().text == "Complete!")
         {
             p4done = true;
         }
