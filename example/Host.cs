@@ -33,7 +33,7 @@ public static class Host
                 Engine.Step();
                 break;
             case "wait":
-                for (int i = 0; i < Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) / Time.fixedDeltaTime) && !Application.QuitCalled; i++) Engine.Step();
+                Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
                 break;
             case "hit":
                 Hit(rest);

@@ -98,10 +98,10 @@ namespace UnityEngine
             BuildScene(name);
         }
 
-        /// <summary>(host) Runs frames for that many seconds.</summary>
+        /// <summary>(host) Runs frames for that many seconds, or until the game quits.</summary>
         public static void Run(float seconds)
         {
-            for (int i = 0; i < Math.Round(seconds / Time.fixedDeltaTime); i++) Step();
+            for (int i = 0; i < Math.Round(seconds / Time.fixedDeltaTime) && !Application.QuitCalled; i++) Step();
         }
 
         /// <summary>(host) Runs one frame.</summary>

@@ -39,7 +39,7 @@ namespace UnityEngine
             new Quaternion(0, MathF.Sin(y / 2), 0, MathF.Cos(y / 2)) * new Quaternion(MathF.Sin(x / 2), 0, 0, MathF.Cos(x / 2))
             * new Quaternion(0, 0, MathF.Sin(z / 2), MathF.Cos(z / 2));
 
-        public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
+        internal static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 
         public Vector3 eulerAngles
         {
@@ -83,7 +83,7 @@ namespace UnityEngine
         public static Color blue => new Color(0, 0, 1);
         public static Color yellow => new Color(1, 1, 0);
         public static Color black => new Color(0, 0, 0);
-        public static Color white => new Color(1, 1, 1);
+        internal static Color white => new Color(1, 1, 1);
     }
 
     public static class Mathf
