@@ -137,7 +137,7 @@ namespace UnityEngine
             }
             else if (o is GameObject g && !g.destroyed)
             {
-                foreach (GameObject child in objects.Where(x => ReferenceEquals(x.transform.parent, g.transform)).ToList()) Remove(child);
+                foreach (Transform child in g.transform.Children()) Remove(child.gameObject);
                 objects.Remove(g);
                 g.destroyed = true;
                 foreach (Component gc in g.components) gc.destroyed = true;

@@ -92,7 +92,7 @@ namespace UnityEngine
                 t.localPosition = old.localPosition;
                 t.localRotation = old.localRotation;
                 t.localScale = old.localScale;
-                foreach (GameObject g in Engine.objects) if (ReferenceEquals(g.transform.parent, old)) g.transform.parent = t;
+                foreach (Transform child in old.Children()) child.parent = t;
                 components[0] = t;
             }
             else components.Add(c);
@@ -120,8 +120,7 @@ namespace UnityEngine
                 map[c] = cc;
             }
             copy.transform.parent = null;
-            foreach (GameObject child in Engine.objects.Where(g => ReferenceEquals(g.transform.parent, transform)).ToList())
-                child.CopyTree(map).transform.parent = copy.transform;
+            foreach (Transform child in transform.Children()) child.gameObject.CopyTree(map).transform.parent = copy.transform;
             return copy;
         }
     }

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's Transform and RectTransform: a position, rotation and scale
 // relative to the parent, written from what the game's scripts call.
+using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -27,8 +28,10 @@ namespace UnityEngine
         public Vector3 right => rotation * new Vector3(1, 0, 0);
         public Vector3 up => rotation * new Vector3(0, 1, 0);
 
-        public Transform Find(string name) =>
-            Engine.objects.Select(g => g.transform).FirstOrDefault(t => ReferenceEquals(t.parent, this) && t.gameObject.name == name);
+        public Transform Find(string name) => Children().FirstOrDefault(t => t.gameObject.name == name);
+
+        internal List<Transform> Children() =>
+            Engine.objects.Select(g => g.transform).Where(t => ReferenceEquals(t.parent, this)).ToList();
     }
 
     public class RectTransform : Transform
