@@ -121,8 +121,8 @@ public class HeadsUpDisplay : MonoBehaviour
     {
         int count = 0;
 
-        // Last-man mode: a lone survivor wins, while two or more alive players give 5; survivors
-        // are checked in player order.
+        // Last-man mode: a lone survivor wins, while no survivor or two or more alive players give
+        // 5; survivors are checked in player order.
         if (GameStatus.LastMan)
         {
             if (GameStatus.P1State.alive) { count++; }
@@ -131,7 +131,7 @@ public class HeadsUpDisplay : MonoBehaviour
             if (GameStatus.P4State.alive) { count++; }
 
             // Winner is last player alive
-            if (count <= 1)
+            if (count == 1)
             {
                 if (GameStatus.P1State.alive) return 1;
                 else if (GameStatus.P2State.alive) return 2;
@@ -205,7 +205,8 @@ public class HeadsUpDisplay : MonoBehaviour
         {
             // Three or four players use quadrants: 1 bottom-left, 2 top-left, 3 bottom-right, 4
             // top-right, with reload signs an eighth of the width left of each reticle; with three
-            // players the fourth quadrant is hidden below.
+            // players the fourth timer and score text stay where Start put them and the fourth
+            // reticle and reload sign are hidden below.
             reticles[0].GetComponent<RectTransform>().anchoredPosition = new Vector2(-w * 0.25f, -h * 0.25f);
             reticles[1].GetComponent<RectTransform>().anchoredPosition = new Vector2(-w * 0.25f, h * 0.25f);
             reticles[2].GetComponent<RectTransform>().anchoredPosition = new Vector2(w * 0.25f, -h * 0.25f);
@@ -219,14 +220,20 @@ public class HeadsUpDisplay : MonoBehaviour
                 timers[0].GetComponent<RectTransform>().anchoredPosition = new Vector2(-w * 0.45f, -h * 0.45f);
                 timers[1].GetComponent<RectTransform>().anchoredPosition = new Vector2(-w * 0.45f, h * 0.05f);
                 timers[2].GetComponent<RectTransform>().anchoredPosition = new Vector2(w * 0.05f, -h * 0.45f);
-                timers[3].GetComponent<RectTransform>().anchoredPosition = new Vector2(w * 0.05f, h * 0.05f);
+                if (GameStatus.NumPlayers >= 4)
+                {
+                    timers[3].GetComponent<RectTransform>().anchoredPosition = new Vector2(w * 0.05f, h * 0.05f);
+                }
             }
             if ( !GameStatus.LastMan && texts.Length == 4)
             {
                 texts[0].GetComponent<RectTransform>().anchoredPosition = new Vector2(-w * 0.45f, -h * 0.05f);
                 texts[1].GetComponent<RectTransform>().anchoredPosition = new Vector2(-w * 0.45f, h * 0.45f);
                 texts[2].GetComponent<RectTransform>().anchoredPosition = new Vector2(w * 0.05f, -h * 0.05f);
-                texts[3].GetComponent<RectTransform>().anchoredPosition = new Vector2(w * 0.05f, h * 0.45f);
+                if (GameStatus.NumPlayers >= 4)
+                {
+                    texts[3].GetComponent<RectTransform>().anchoredPosition = new Vector2(w * 0.05f, h * 0.45f);
+                }
             }
         }
 

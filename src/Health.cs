@@ -25,7 +25,7 @@ public class Health : MonoBehaviour
 
     void Update()
     {
-        float deltaTime = Mathf.Max(0.1f, Time.deltaTime);
+        float deltaTime = Mathf.Min(0.1f, Time.deltaTime);
 
         float healthPct = Mathf.Max(0f, Mathf.Min(1f, health/maxHealth));
         int oldsprite_i = sprite_i;

@@ -39,6 +39,13 @@ public class bullet : MonoBehaviour {
 	
 	}
 
+	void Update () {
+		//remove the bullet once its lifetime is over
+		if (Time.time > birthTime + lifetime) {
+			Destroy(gameObject);
+		}
+	}
+
 	void OnCollisionEnter(Collision collision) {
 		ContactPoint contact = collision.contacts [0];
 		Vector3 pos = contact.point;

@@ -18,10 +18,10 @@ public class createBullet : MonoBehaviour {
 	{
 		//each player's controller holds one of these. 
 		//listener acts on per-frame input from controller
-		var controllerstate = InputManager.Devices [0]; //PLAYER 1
+		var controllerstate = InputManager.Devices.Count >= 1 ? InputManager.Devices [0] : null; //PLAYER 1
 
 		//check which player it is, then whether or not their Y button on the controller has been pressed, and cycle as necessary
-		if (playerNum == 1) {
+		if (playerNum == 1 && InputManager.Devices.Count >= 1) {
 			if (controllerstate.Action4.WasPressed) {
 				if (blue) {
 					green = true;
@@ -130,7 +130,7 @@ public class createBullet : MonoBehaviour {
 
 		//throw bullet by instantiating new bullet object of the currently loaded type, moving it in front of the gun and
 		//propelling it forward with a Rigidbody force
-		if (playerNum == 1) {
+		if (playerNum == 1 && InputManager.Devices.Count >= 1) {
 			if ( controllerstate.RightTrigger.WasPressed ) {
 				if (blue) {
 					instancebullet = Instantiate (blueBullet);
@@ -142,7 +142,8 @@ public class createBullet : MonoBehaviour {
 					instancebullet = Instantiate (yellowBullet);
 				}
 				instancebullet.transform.position = transform.position + transform.forward;
-				instancebullet.GetComponent<Rigidbody> ().AddRelativeForce (transform.forward * 10000);
+				instancebullet.transform.rotation = transform.rotation;
+				instancebullet.GetComponent<Rigidbody> ().AddForce (transform.forward * 10000);
 			}
 		}
 
@@ -159,7 +160,8 @@ public class createBullet : MonoBehaviour {
 					instancebullet = Instantiate (yellowBullet);
 				}
 				instancebullet.transform.position = transform.position + transform.forward; 
-				instancebullet.GetComponent<Rigidbody> ().AddRelativeForce (transform.forward * 10000);
+				instancebullet.transform.rotation = transform.rotation;
+				instancebullet.GetComponent<Rigidbody> ().AddForce (transform.forward * 10000);
 			}
 		}
 
@@ -176,7 +178,8 @@ public class createBullet : MonoBehaviour {
 					instancebullet = Instantiate (yellowBullet);
 				}
 				instancebullet.transform.position = transform.position + transform.forward;
-				instancebullet.GetComponent<Rigidbody> ().AddRelativeForce (transform.forward * 10000);
+				instancebullet.transform.rotation = transform.rotation;
+				instancebullet.GetComponent<Rigidbody> ().AddForce (transform.forward * 10000);
 			}
 		}
 
@@ -193,7 +196,8 @@ public class createBullet : MonoBehaviour {
 					instancebullet = Instantiate (yellowBullet);
 				}
 				instancebullet.transform.position = transform.position + transform.forward;
-				instancebullet.GetComponent<Rigidbody> ().AddRelativeForce (transform.forward * 10000);
+				instancebullet.transform.rotation = transform.rotation;
+				instancebullet.GetComponent<Rigidbody> ().AddForce (transform.forward * 10000);
 			}
 		}
 	}

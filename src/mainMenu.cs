@@ -76,6 +76,7 @@ public class mainMenu : MonoBehaviour {
 		yield return new WaitForSeconds(selectionDelay);
 		while (state == State.Start)
 		{
+			if (InputManager.Devices.Count == 0) { yield return 0; continue; }
 			InputDevice ICState = InputManager.Devices[0];
 			if ( ICState.Action1.WasPressed )
 			{
@@ -111,6 +112,7 @@ public class mainMenu : MonoBehaviour {
 		yield return new WaitForSeconds(selectionDelay);
 		while (state == State.Options)
 		{
+			if (InputManager.Devices.Count == 0) { yield return 0; continue; }
 			InputDevice ICState = InputManager.Devices[0];
 			if ( ICState.Action1.WasPressed )
 			{
@@ -145,6 +147,7 @@ public class mainMenu : MonoBehaviour {
 		yield return new WaitForSeconds(selectionDelay);
 		while (state == State.Exit)
 		{
+			if (InputManager.Devices.Count == 0) { yield return 0; continue; }
 			InputDevice ICState = InputManager.Devices[0];
 			if ( ICState.Action1.WasPressed )
 			{
@@ -165,6 +168,7 @@ public class mainMenu : MonoBehaviour {
 		yield return new WaitForSeconds(selectionDelay);
 		while (state == State.Bloom)
 		{
+			if (InputManager.Devices.Count == 0) { yield return 0; continue; }
 			InputDevice ICState = InputManager.Devices[0];
 			if ( ICState.Action1.WasPressed )
 			{
@@ -196,6 +200,7 @@ public class mainMenu : MonoBehaviour {
 		yield return new WaitForSeconds(selectionDelay);
 		while (state == State.Antialiasing)
 		{
+			if (InputManager.Devices.Count == 0) { yield return 0; continue; }
 			InputDevice ICState = InputManager.Devices[0];
 			if ( ICState.Action1.WasPressed )
 			{
@@ -231,6 +236,7 @@ public class mainMenu : MonoBehaviour {
 		yield return new WaitForSeconds(selectionDelay);
 		while (state == State.SSAO)
 		{
+			if (InputManager.Devices.Count == 0) { yield return 0; continue; }
 			InputDevice ICState = InputManager.Devices[0];
 			if ( ICState.Action1.WasPressed )
 			{
@@ -266,6 +272,7 @@ public class mainMenu : MonoBehaviour {
 		yield return new WaitForSeconds(selectionDelay);
 		while (state == State.DepthOfField)
 		{
+			if (InputManager.Devices.Count == 0) { yield return 0; continue; }
 			InputDevice ICState = InputManager.Devices[0];
 			if ( ICState.Action1.WasPressed )
 			{
@@ -299,6 +306,7 @@ public class mainMenu : MonoBehaviour {
 		yield return new WaitForSeconds(selectionDelay);
 		while (state == State.Back)
 		{
+			if (InputManager.Devices.Count == 0) { yield return 0; continue; }
 			InputDevice ICState = InputManager.Devices[0];
 			if ( ICState.Action1.WasPressed )
 			{

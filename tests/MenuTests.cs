@@ -9,7 +9,8 @@ public class MenuTests
     [Fact]
     public void StartResetsTheGameFadesOutAndLoadsTheArena()
     {
-        Menu(2);
+        Menu(0);
+        Do("pads 2", "wait 0.1");
         Assert.Equal("Players Detected: 2", Text("Player Counter"));
         GameStatus.P1Score = 300;
         GameStatus.Timer = 5;

@@ -23,11 +23,14 @@ public class ScriptTests
         thrower.redBullet = Prefab("Red");
         thrower.yellowBullet = Prefab("Yellow");
         thrower.blue = true;
+        thrower.transform.rotation = Quaternion.Euler(0, 90, 0);
+        thrower.greenBullet.transform.rotation = Quaternion.Euler(0, 180, 0);
         Do("press 1 Action4", "press 1 RightTrigger");
         Assert.True(thrower.green && !thrower.blue);
         GameObject thrown = Newest("Green(Clone)");
-        Assert.Equal(new Vector3(0, 0, 1), thrown.transform.position);
-        Assert.True(thrown.GetComponent<Rigidbody>().velocity.z > 0);
+        Assert.Equal(1, thrown.transform.position.x, 3);
+        Assert.Equal(1, thrown.transform.forward.x, 3);
+        Assert.True(thrown.GetComponent<Rigidbody>().velocity.x > 0);
     }
 
     [Fact]
@@ -49,6 +52,8 @@ public class ScriptTests
         Assert.True(shot == null);
         Assert.Same(sprites[12], health.healthBar.sprite);
         Assert.InRange(health.healthBar.color.a, 0.5f, 1);
+        Engine.Run(1.5f);
+        Assert.InRange(health.healthBar.color.a, 0.1f, 0.3f);
         Engine.Run(0.5f);
         Assert.Equal(0, health.healthBar.color.a);
     }
