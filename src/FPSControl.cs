@@ -246,7 +246,7 @@ public class FPSControl : MonoBehaviour
             {
                 InputDevice device = InputManager.Devices[playerNumber - 1];
 
-                thumbX = device.RightStickX.Value * lookSpeed * (sensitivity * 0.5f) * Time.deltaTime * 25; ;
+                thumbX = device.RightStickX.Value * lookSpeed * (sensitivity * 0.5f) * Time.deltaTime * 25;
                 thumbY = device.RightStickY.Value * lookSpeed * (sensitivity * 0.5f) * Time.deltaTime * 25;
             }
             else
@@ -288,7 +288,7 @@ public class FPSControl : MonoBehaviour
                         if (Time.time > lastFireTime + rateOfFire && !gunOpen)
                         {
                             if(chamberArray[cylinderS.chamber - 1].GetComponent<chamber>().bulletType != bullet.bulletTypes.None){
-                                GameObject bulletTemp = (GameObject)Instantiate(bulletObj);
+                                GameObject bulletTemp = Instantiate(bulletObj);
 
                                 bulletTemp.transform.position = firePoint.position;
                                 bulletTemp.transform.rotation = firePoint.rotation;
@@ -503,7 +503,7 @@ public class FPSControl : MonoBehaviour
 					if (Time.time > lastFireTime + rateOfFire && !gunOpen)
 					{
 						if(chamberArray[cylinderS.chamber - 1].GetComponent<chamber>().bulletType != bullet.bulletTypes.None){
-							GameObject bulletTemp = (GameObject)Instantiate(bulletObj);
+							GameObject bulletTemp = Instantiate(bulletObj);
 
 							bulletTemp.transform.position = firePoint.position;
 							bulletTemp.transform.rotation = firePoint.rotation;
