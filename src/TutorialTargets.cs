@@ -34,27 +34,27 @@ public class TutorialTargets : MonoBehaviour
         if (other.gameObject.tag == "bullet")
         {
 
-            bullet bullTypes = other.gameObject.GetComponent<bullet>();
+            bullet hitBullet = other.gameObject.GetComponent<bullet>();
 
-            if (bullTypes.bulletType == bullet.bulletTypes.Blue && Blue == true)
+            if (hitBullet.bulletType == bullet.bulletTypes.Blue && Blue == true)
             {
                 GetComponent<Rigidbody>().isKinematic = false;
                 StartCoroutine("Wait");
             }
 
-            if (bullTypes.bulletType == bullet.bulletTypes.Red && Red == true)
+            if (hitBullet.bulletType == bullet.bulletTypes.Red && Red == true)
             {
                 GetComponent<Rigidbody>().isKinematic = false;
                 StartCoroutine("Wait");
             }
 
-            if (bullTypes.bulletType == bullet.bulletTypes.Green && Green == true)
+            if (hitBullet.bulletType == bullet.bulletTypes.Green && Green == true)
             {
                 GetComponent<Rigidbody>().isKinematic = false;
                 StartCoroutine("Wait");
             }
 
-            if (bullTypes.bulletType == bullet.bulletTypes.Yellow && Yellow == true)
+            if (hitBullet.bulletType == bullet.bulletTypes.Yellow && Yellow == true)
             {
                 GetComponent<Rigidbody>().isKinematic = false;
                 StartCoroutine("Wait");
